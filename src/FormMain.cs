@@ -17,7 +17,7 @@ namespace dummyReader
 {
    public partial class FormMain : System.Windows.Forms.Form
    {
-      const string URL_BASE = "https://resultsapi.decisiondeskhq.com";
+      static readonly string URL_BASE = Environment.GetEnvironmentVariable("DDHQ_URL_BASE") ?? "https://resultsapi.decisiondeskhq.com";
       const string URL_GET_TOKEN = "/oauth/token";
       const string URL = "/api/v3/races?{0}&limit=500";
       const string URL_DELEGATES = "/api/v3/delegates/{0}";
@@ -48,6 +48,7 @@ namespace dummyReader
          public string office = String.Empty;
          public string party = String.Empty;
          public DateTime pollsClose = DateTime.MinValue;
+         public int electoralVotes;
          /// <summary>
          /// Maps a feed candidate id to an elc_candidate id, so child contests can reuse the
          /// parent's candidates.
@@ -523,6 +524,7 @@ namespace dummyReader
          textBoxMysqlDatabase.Text = DatabaseName;
          textBoxMysqlUserid.Text = MySQLUserid;
          textBoxMysqlPassword.Text = MySQLPassword;
+         numericUpDownMySQLPort.Value = MySQLPort;
 
          textBoxFlowURL.Text = flowURL;
          checkBoxIncludeHistory.Checked = false;
@@ -987,6 +989,7 @@ namespace dummyReader
          DBInit();
          if (!DBConnect())
          {
+            errMsg = "Could not connect to database.";
             return;
          }
 
@@ -1029,6 +1032,287 @@ namespace dummyReader
          DBDisconnect();
       }
 
+
+      /// <summary>
+      /// Reads every feed: an event the database lacks is created first, then its results are
+      /// written. The delegate count, the electoral college and the balances of power follow when
+      /// they are set.
+      /// </summary>
+      void ReadFeed()
+      {
+         GetToken();
+
+         Dictionary<string, int> electionEvents = ReadElectionEvents();
+
+         foreach (DDHQFeed feed in feeds.Values)
+         {
+            try
+            {
+               List<Contest> contests = ReadContests(feed);
+               if (contests == null)
+               {
+                  continue;
+               }
+
+               int eventID = 0;
+               if (!electionEvents.TryGetValue(feed.name + "|" + feed.date, out eventID))
+               {
+                  eventID = CreateElectionEvent(feed.name, feed.date, contests);
+               }
+               if (eventID != 0)
+               {
+                  UpdateResults(eventID, contests);
+               }
+            }
+            catch (Exception e)
+            {
+               errMsg = e.Message;
+               ErrorLog.Log(ErrorLogType.Error, instanceName + ": " + errMsg);
+            }
+         }
+
+         if (delegateCount)
+         {
+            ReadDelegateCount(electionEvents);
+         }
+
+         if (electoralCollege)
+         {
+            DDHQFeed feed = GeneralElection(EVENT_ELECTORAL_COLLEGE, electoralCollegeYear, "office=President");
+            int eventID = 0;
+            bool resultsOnly = electionEvents.TryGetValue(feed.name + "|" + feed.date, out eventID);
+            UpdateElectoralCollege(eventID, feed, feed.name, resultsOnly, false);
+         }
+
+         if (USSenateBOP)
+         {
+            DDHQFeed feed = GeneralElection(EVENT_SENATE_BOP, USSenateBOPYear, "office=Senate");
+            int eventID = 0;
+            bool resultsOnly = electionEvents.TryGetValue(feed.name + "|" + feed.date, out eventID);
+            UpdateSenateBalanceOfPower(eventID, feed, feed.name, resultsOnly);
+         }
+
+         if (USHouseBOP)
+         {
+            DDHQFeed feed = GeneralElection(EVENT_HOUSE_BOP, USHouseBOPYear, "office=House");
+            int eventID = 0;
+            bool resultsOnly = electionEvents.TryGetValue(feed.name + "|" + feed.date, out eventID);
+            UpdateHouseBalanceOfPower(eventID, feed, feed.name, resultsOnly);
+         }
+      }
+
+      /// <summary>
+      /// The general election of a year, on the Tuesday after the first Monday of November, named
+      /// after the event it totals.
+      /// </summary>
+      DDHQFeed GeneralElection(string eventFormat, string year, string param)
+      {
+         int yr = 2024;
+         Int32.TryParse(year, out yr);
+         DateTime date = new DateTime(yr, 11, 2);
+         while (date.DayOfWeek != DayOfWeek.Tuesday)
+         {
+            date = date.AddDays(1);
+         }
+
+         DDHQFeed feed = new DDHQFeed();
+         feed.date = String.Format("{0}-{1:00}-{2:00}", date.Year, date.Month, date.Day);
+         feed.name = String.Format(eventFormat, year);
+         feed.param = param;
+         return feed;
+      }
+
+      /// <summary>
+      /// Reads every page of a feed's races with their results. Returns null when there is nothing
+      /// to write: errMsg then says why, unless the feed has no races yet.
+      /// </summary>
+      List<Contest> ReadContests(DDHQFeed feed)
+      {
+         List<Contest> contests = new List<Contest>();
+
+         string result = GetJSON(String.Format(URL, "race_date=" + feed.date + "&" + feed.param));
+
+         JObject json = null;
+         try
+         {
+            json = JObject.Parse(result);
+         }
+         catch
+         {
+            errMsg = feed.name + ": A likely problem with the feed";
+            return null;
+         }
+
+         if (json["message"] != null && json["message"].Type == JTokenType.String)
+         {
+            errMsg = feed.name + ": Election data not available yet or API Token is incorrect or not set";
+            return null;
+         }
+
+         if (json["next_page_url"] == null)
+         {
+            errMsg = feed.name + ": Election data not available yet or API Token is incorrect or not set";
+            return null;
+         }
+
+         if (((JArray)json["data"]).Count == 0)
+         {
+            ErrorLog.Log(instanceName + ": No data available yet for election event: " + feed.name);
+            return null;
+         }
+
+         while (true)
+         {
+            foreach (JToken dataNode in (JArray)json["data"])
+            {
+               JObject jsonContest = (JObject)dataNode;
+
+               Contest contest = new Contest();
+
+               contest.id = (int)jsonContest["race_id"];
+               if (jsonContest["expected_winners"] != null && jsonContest["expected_winners"].Type != JTokenType.Null)
+               {
+                  contest.positions = (int)jsonContest["expected_winners"];
+               }
+               if (jsonContest["electoral_votes"] != null && jsonContest["electoral_votes"].Type != JTokenType.Null)
+               {
+                  contest.electoralVotes = (int)jsonContest["electoral_votes"];
+               }
+               if (jsonContest["poll_close"] != null && jsonContest["poll_close"].Type != JTokenType.Null)
+               {
+                  contest.pollsClose = (DateTime)jsonContest["poll_close"];
+               }
+
+               string party = String.Empty;
+               if (jsonContest["party"].Type == JTokenType.String)
+               {
+                  party = (string)jsonContest["party"];
+               }
+
+               // The office and area are built as the audit builds them.
+               contest.office = (string)jsonContest["office"];
+               if (contest.office.EndsWith("-"))
+               {
+                  contest.office = contest.office.Remove(contest.office.Length - 1);
+               }
+               if (party.Length > 0)
+               {
+                  contest.office = contest.office + "-" + party;
+               }
+
+               string state = (string)jsonContest["state_name"];
+               string stateShort = (string)jsonContest["state"];
+
+               string district = String.Empty;
+               if (jsonContest["district"].Type == JTokenType.String)
+               {
+                  district = (string)jsonContest["district"];
+               }
+
+               contest.area = state;
+               contest.areaShort = stateShort ?? "";
+               contest.areaCode = (string)jsonContest["state_fips"];
+
+               if (state.Length > 0)
+               {
+                  if (district.Length > 0)
+                  {
+                     contest.area = state + " - " + district;
+                     contest.areaShort = stateShort + " - " + district;
+                  }
+               }
+               else
+               {
+                  if (district.Length > 0)
+                  {
+                     contest.area = contest.areaShort = district;
+                  }
+               }
+
+               JObject topline = (JObject)jsonContest["topline_results"];
+               ReadResults(contest, topline);
+
+               HashSet<int> called = new HashSet<int>();
+               foreach (JToken candID in (JArray)topline["called_candidates"])
+               {
+                  called.Add((int)candID);
+               }
+
+               foreach (JToken resultNode in (JArray)jsonContest["candidates"])
+               {
+                  JObject jsonResult = (JObject)resultNode;
+
+                  Choice choice = new Choice();
+
+                  choice.id = (int)jsonResult["cand_id"];
+                  choice.partyID = (int)jsonResult["party_id"];
+                  choice.party = (string)jsonResult["party_name"];
+                  choice.firstname = (string)jsonResult["first_name"];
+                  choice.lastname = (string)jsonResult["last_name"];
+                  choice.incumbent = (bool)jsonResult["incumbent"];
+                  choice.votes = (int?)topline["votes"][choice.id.ToString()] ?? 0;
+                  choice.elected = called.Contains(choice.id);
+
+                  contest.choices.Add(choice);
+               }
+
+               contests.Add(contest);
+
+               if (countyResultsFlag && feed.countyResults)
+               {
+                  JArray counties = (JArray)jsonContest["counties"];
+                  if (counties != null)
+                  {
+                     foreach (JToken countyNode in counties)
+                     {
+                        JObject jsonCounty = (JObject)countyNode;
+
+                        Contest county = new Contest();
+
+                        county.id = (int)jsonCounty["id"];
+                        county.areaShort = (string)jsonCounty["county"];
+                        county.areaCode = (string)jsonCounty["fips"];
+                        county.area = contest.area + " - " + county.areaShort;
+                        ReadResults(county, jsonCounty);
+
+                        // A county's choices are the race's candidates with the county's votes.
+                        foreach (Choice raceChoice in contest.choices)
+                        {
+                           Choice choice = new Choice();
+                           choice.id = raceChoice.id;
+                           choice.votes = (int?)jsonCounty["votes"][choice.id.ToString()] ?? 0;
+                           county.choices.Add(choice);
+                        }
+
+                        contest.counties.Add(county);
+                     }
+                  }
+               }
+            }
+
+            if (json["next_page_url"].Type == JTokenType.Null)
+            {
+               break;
+            }
+
+            // The next page link is absolute, and the RestClient already carries URL_BASE.
+            json = JObject.Parse(GetJSON(((string)json["next_page_url"]).Replace(URL_BASE, String.Empty)));
+         }
+
+         return contests;
+      }
+
+      /// <summary>
+      /// Copies the precincts and the EEVP of a race or a county into its contest.
+      /// </summary>
+      void ReadResults(Contest contest, JObject results)
+      {
+         JObject precincts = (JObject)results["precincts"];
+         contest.pollsTotal = (int)precincts["total"];
+         contest.pollsReported = (int)precincts["reporting"];
+
+         contest.EEVP = Math.Round((double?)results["eevp"] ?? 0, 2);
+      }
 
       /// <summary>
       /// Reads the delegate totals for delegateCountYear. It stores one national contest per party,
@@ -1910,18 +2194,134 @@ namespace dummyReader
          public Dictionary<int, int> candidates = new Dictionary<int, int>();
       }
 
+      /// <summary>
+      /// Totals the electoral votes of the year's presidential races into one national contest:
+      /// a race counts as reported once a candidate is called, and its votes go to that candidate.
+      /// </summary>
       void UpdateElectoralCollege(int eventID, DDHQFeed feed, string eventName, bool resultsOnly, bool isTest)
       {
+         List<Contest> races = ReadContests(feed);
+         if (races == null)
+         {
+            return;
+         }
+
+         EC ec = new EC();
+         Dictionary<int, Choice> choices = new Dictionary<int, Choice>();
+         foreach (Contest race in races)
+         {
+            ec.pollsTotal += race.electoralVotes;
+            foreach (Choice choice in race.choices)
+            {
+               if (!choices.ContainsKey(choice.id))
+               {
+                  Choice candidate = new Choice();
+                  candidate.id = choice.id;
+                  candidate.firstname = choice.firstname;
+                  candidate.lastname = choice.lastname;
+                  candidate.party = choice.party;
+                  candidate.incumbent = choice.incumbent;
+                  choices.Add(choice.id, candidate);
+                  ec.candidates.Add(choice.id, 0);
+               }
+               if (choice.elected)
+               {
+                  ec.candidates[choice.id] += race.electoralVotes;
+                  ec.pollsReported += race.electoralVotes;
+               }
+            }
+         }
+
+         WriteNationalContest(eventID, feed, eventName, resultsOnly, "President", ec, choices);
       }
 
 
       void UpdateSenateBalanceOfPower(int eventID, DDHQFeed feed, string eventName, bool resultsOnly)
       {
+         UpdateBalanceOfPower(eventID, feed, eventName, resultsOnly, "US Senate");
       }
 
 
       void UpdateHouseBalanceOfPower(int eventID, DDHQFeed feed, string eventName, bool resultsOnly)
       {
+         UpdateBalanceOfPower(eventID, feed, eventName, resultsOnly, "US House");
+      }
+
+      /// <summary>
+      /// Totals the year's races into one national contest, keyed by party: the seats up, the seats
+      /// called, and for each party the seats its called candidates won.
+      /// </summary>
+      void UpdateBalanceOfPower(int eventID, DDHQFeed feed, string eventName, bool resultsOnly, string office)
+      {
+         List<Contest> races = ReadContests(feed);
+         if (races == null)
+         {
+            return;
+         }
+
+         EC ec = new EC();
+         Dictionary<int, Choice> choices = new Dictionary<int, Choice>();
+         foreach (Contest race in races)
+         {
+            ec.pollsTotal += race.positions;
+            foreach (Choice choice in race.choices)
+            {
+               if (!choices.ContainsKey(choice.partyID))
+               {
+                  Choice party = new Choice();
+                  party.id = choice.partyID;
+                  party.lastname = choice.party;
+                  party.party = choice.party;
+                  choices.Add(choice.partyID, party);
+                  ec.candidates.Add(choice.partyID, 0);
+               }
+               if (choice.elected)
+               {
+                  ec.candidates[choice.partyID]++;
+                  ec.pollsReported++;
+               }
+            }
+         }
+
+         WriteNationalContest(eventID, feed, eventName, resultsOnly, office, ec, choices);
+      }
+
+      /// <summary>
+      /// Writes totals as the one national contest of their event, creating the event first unless
+      /// resultsOnly.
+      /// </summary>
+      void WriteNationalContest(int eventID, DDHQFeed feed, string eventName, bool resultsOnly, string office, EC ec, Dictionary<int, Choice> choices)
+      {
+         Contest contest = new Contest();
+         contest.office = office;
+         contest.area = "United States";
+         contest.areaShort = "USA";
+         contest.areaCode = "00";
+         contest.pollsTotal = ec.pollsTotal;
+         contest.pollsReported = ec.pollsReported;
+         if (contest.pollsTotal > 0)
+         {
+            contest.EEVP = ((double)contest.pollsReported / contest.pollsTotal) * 100;
+         }
+         contest.EEVP = Math.Round(contest.EEVP, 2);
+
+         foreach (Choice choice in choices.Values)
+         {
+            choice.votes = ec.candidates[choice.id];
+            contest.choices.Add(choice);
+         }
+
+         List<Contest> contests = new List<Contest>();
+         contests.Add(contest);
+
+         if (!resultsOnly)
+         {
+            eventID = CreateElectionEvent(eventName, feed.date, contests);
+         }
+         if (eventID != 0)
+         {
+            UpdateResults(eventID, contests);
+         }
       }
 
       /// <summary>
@@ -2913,6 +3313,47 @@ namespace dummyReader
       }
 
       /// <summary>
+      /// Reads the events of this source and content group, keyed "name|yyyy-MM-dd".
+      /// </summary>
+      Dictionary<string, int> ReadElectionEvents()
+      {
+         Dictionary<string, int> electionEvents = new Dictionary<string, int>();
+         try
+         {
+            // Events belong to a content group through hubID. Global (null) must be matched
+            // with IS NULL, because "= NULL" never matches in SQL.
+            if (hubID == null)
+            {
+               dbCommand.CommandText = String.Format("SELECT ID, name, date FROM elc_event WHERE sourceID={0} AND hubID IS NULL AND date IS NOT NULL", dataSourceID);
+            }
+            else
+            {
+               dbCommand.CommandText = String.Format("SELECT ID, name, date FROM elc_event WHERE sourceID={0} AND hubID={1} AND date IS NOT NULL", dataSourceID, hubID);
+            }
+            using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
+            {
+               while (dataReader.Read())
+               {
+                  int id = dataReader.GetInt32(0);
+                  string name = dataReader.GetString(1);
+                  DateTime date = dataReader.GetDateTime(2);
+                  string key = String.Format("{0}|{1}-{2:00}-{3:00}", name, date.Year, date.Month, date.Day);
+                  if (!electionEvents.ContainsKey(key))
+                  {
+                     electionEvents.Add(key, id);
+                  }
+               }
+            }
+         }
+         catch (Exception exc)
+         {
+            ErrorLog.Log(ErrorLogType.Error, instanceName + ": " + exc.Message);
+         }
+
+         return electionEvents;
+      }
+
+      /// <summary>
       /// Runs on the UI thread: it fetches every configured event again and repairs missing choices
       /// through AuditElectionEvent. The form stays busy until it finishes.
       /// </summary>
@@ -2930,38 +3371,7 @@ namespace dummyReader
 
          if (DBConnect())
          {
-            Dictionary<string, int> electionEvents = new Dictionary<string, int>();
-            try
-            {
-               // Events belong to a content group through hubID. Global (null) must be matched
-               // with IS NULL, because "= NULL" never matches in SQL.
-               if (hubID == null)
-               {
-                  dbCommand.CommandText = String.Format("SELECT ID, name, date FROM elc_event WHERE sourceID={0} AND hubID IS NULL AND date IS NOT NULL", dataSourceID);
-               }
-               else
-               {
-                  dbCommand.CommandText = String.Format("SELECT ID, name, date FROM elc_event WHERE sourceID={0} AND hubID={1} AND date IS NOT NULL", dataSourceID, hubID);
-               }
-               using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
-               {
-                  while (dataReader.Read())
-                  {
-                     int id = dataReader.GetInt32(0);
-                     string name = dataReader.GetString(1);
-                     DateTime date = dataReader.GetDateTime(2);
-                     string key = String.Format("{0}|{1}-{2:00}-{3:00}", name, date.Year, date.Month, date.Day);
-                     if (!electionEvents.ContainsKey(key))
-                     {
-                        electionEvents.Add(key, id);
-                     }
-                  }
-               }
-            }
-            catch (Exception exc)
-            {
-               ErrorLog.Log(ErrorLogType.Error, instanceName + ": " + exc.Message);
-            }
+            Dictionary<string, int> electionEvents = ReadElectionEvents();
 
             foreach (DDHQFeed feed in feeds.Values)
             {
