@@ -12,7 +12,7 @@ fi
 if ! mariadb-admin ping >/dev/null 2>&1; then
    service mariadb start
 fi
-mariadb -e "DROP DATABASE IF EXISTS \`$DB\`; CREATE DATABASE \`$DB\`;
+mariadb -e "CREATE DATABASE IF NOT EXISTS \`$DB\`;
    CREATE USER IF NOT EXISTS 'Updater'@'localhost' IDENTIFIED BY 'YOUR_DB_PASSWORD';
    CREATE USER IF NOT EXISTS 'Updater'@'127.0.0.1' IDENTIFIED BY 'YOUR_DB_PASSWORD';
    GRANT ALL ON *.* TO 'Updater'@'localhost'; GRANT ALL ON *.* TO 'Updater'@'127.0.0.1';"

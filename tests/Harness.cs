@@ -133,6 +133,7 @@ namespace dummyReader.Tests
       /// </summary>
       protected FormMain Open(Instance instance)
       {
+         Globals.ReadAvailableElections();
          FormMain form = new FormMain();
          forms.Add(form);
          form.Settings(instance);
