@@ -87,6 +87,16 @@ namespace dummyReader.Tests
       }
 
       [Fact]
+      public void ReadWithoutTheDatabaseFails()
+      {
+         FormMain form = Open(Settings());
+         Get<NumericUpDown>(form, "numericUpDownMySQLPort").Value = 1;
+
+         Assert.EndsWith("Could not connect to database.", ReadNow(form));
+         Assert.Equal(1, Count("agent_status WHERE ok=0 AND message='Could not connect to database.'"));
+      }
+
+      [Fact]
       public void DelegateCountForItsYear()
       {
          Instance instance = Settings(String.Empty);
