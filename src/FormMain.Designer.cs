@@ -861,7 +861,7 @@ namespace dummyReader
          this.label13.Name = "label13";
          this.label13.Size = new System.Drawing.Size(200, 13);
          this.label13.TabIndex = 6;
-         this.label13.Text = "e.g. state=OH&party=DEM";
+         this.label13.Text = "e.g. state=OH&&party=DEM";
          // 
          // checkBoxCountyLevelResults
          // 

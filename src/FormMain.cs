@@ -2185,7 +2185,8 @@ namespace dummyReader
       }
 
       /// <summary>
-      /// Totals and per-candidate values for one electoral college entry, keyed by candidate id.
+      /// Totals and per-choice values for one national contest, keyed by candidate id for the
+      /// electoral college and by party id for balance of power.
       /// </summary>
       class EC
       {
