@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using dummyReader;
@@ -79,7 +80,7 @@ namespace dummyReader.Tests
          FormMain form = Open(Settings());
 
          Assert.True(Get<RadButton>(form, "radButtonReadNow").Enabled);
-         Assert.Equal(new object[] { "Global", "Newsroom", "Sports" }, new List<object>(Get<ComboBox>(form, "comboBoxContentGroup").Items.Cast()).ToArray());
+         Assert.Equal(new object[] { "Global", "Newsroom", "Sports" }, Get<ComboBox>(form, "comboBoxContentGroup").Items.Cast<object>().ToArray());
          Assert.Equal("DDHQ", Sql("SELECT name FROM data_source"));
          Assert.Equal("Datafeed Active", Sql("SELECT message FROM agent_status WHERE module='Elections' AND ok=1 AND minutes=5"));
          Assert.True(Field<bool>(form, "manualFlag") && Field<bool>(form, "countyResultsFlag"));
@@ -126,7 +127,7 @@ namespace dummyReader.Tests
          ComboBox available = Get<ComboBox>(form, "comboBoxAvailableElections");
 
          // Without history only upcoming elections are offered.
-         Assert.All(available.Items.Cast(), item => Assert.True(String.Compare((string)item, DateTime.Now.ToString("yyyy-MM-dd")) >= 0));
+         Assert.All(available.Items.Cast<object>(), item => Assert.True(String.Compare((string)item, DateTime.Now.ToString("yyyy-MM-dd")) >= 0));
          history.Checked = true;
          available.Text = "2024-11-05  2024 Presidential Election";
          Get<CheckBox>(form, "checkBoxAddCountyLevel").Checked = true;
@@ -165,17 +166,6 @@ namespace dummyReader.Tests
          Assert.Equal(2, interval.Value);
          Assert.Equal(1, interval.Minimum);
          Assert.True(form.GetInstance().clockMinutesResolution);
-      }
-   }
-
-   static class Extensions
-   {
-      public static IEnumerable<object> Cast(this System.Collections.IEnumerable items)
-      {
-         foreach (object item in items)
-         {
-            yield return item;
-         }
       }
    }
 }
