@@ -107,6 +107,12 @@ namespace dummyReader
       {
          Globals.exit = true;
          Save();
+         // Under Mono Application.Exit raises FormClosing but not FormClosed, whose heartbeat
+         // tells that the application closed, so each window is closed first.
+         foreach (FormMain form in forms.ToArray())
+         {
+            form.Close();
+         }
          notifyIcon.Visible = false;
          Application.Exit();
       }

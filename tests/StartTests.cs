@@ -33,11 +33,15 @@ namespace dummyReader.Tests
          Program.Start();
          forms.AddRange(Program.forms);
          Assert.Equal(new[] { "First", "Second" }, Program.forms.ConvertAll(form => form.Text));
+         Until(() => Program.forms.TrueForAll(form => !Field<System.ComponentModel.BackgroundWorker>(form, "bgWorkerLoading").IsBusy));
 
-         // Closing a window, confirmed, deletes its instance; Exit saves the others.
+         // Closing a window, confirmed, deletes its instance; Exit saves the others and closes
+         // them, which tells the heartbeat.
          Assert.Equal(new[] { "Are you sure you want to delete this instance?" }, Dialogs(() => Program.forms[1].Close(), DialogResult.Yes));
+         Click(Program.forms[0], "radButtonPlayPause");
          Program.notifyIcon.ContextMenuStrip.Items[1].PerformClick();
          Program.notifyIcon.Dispose();
+         Assert.Equal("Application Closed", Sql("SELECT message FROM agent_status WHERE module='Elections' AND ok=0"));
 
          List<Instance> saved;
          using (StreamReader reader = new StreamReader(file))
