@@ -993,43 +993,57 @@ namespace dummyReader
             return;
          }
 
-         // prepare the vote update command
-         if (updateOnlyIfGreater)
+         // An exception from the commands or the feed is reported like any other failure, and the
+         // commands and the connection are released either way.
+         try
          {
-            // With updateOnlyIfGreater, the WHERE clause also requires the stored votes to be
-            // lower. A feed correction that lowers a count is therefore never written, and elected
-            // stays unchanged on such rows too.
-            dbCommandUpdateVotes = new MySqlCommand("UPDATE elc_choice SET elected=@elected,votes=@votes WHERE id=@id AND votes<@votes", dbConn);
+            // prepare the vote update command
+            if (updateOnlyIfGreater)
+            {
+               // With updateOnlyIfGreater, the WHERE clause also requires the stored votes to be
+               // lower. A feed correction that lowers a count is therefore never written, and
+               // elected stays unchanged on such rows too.
+               dbCommandUpdateVotes = new MySqlCommand("UPDATE elc_choice SET elected=@elected,votes=@votes WHERE id=@id AND votes<@votes", dbConn);
+            }
+            else
+            {
+               dbCommandUpdateVotes = new MySqlCommand("UPDATE elc_choice SET elected=@elected,votes=@votes WHERE id=@id", dbConn);
+            }
+            dbCommandUpdateVotes.Parameters.AddWithValue("@elected", false);
+            dbCommandUpdateVotes.Parameters.AddWithValue("@votes", 0);
+            dbCommandUpdateVotes.Parameters.AddWithValue("@id", 0);
+
+            // The vote and polls commands are prepared once per run and reused for every row.
+            // Callers only overwrite parameter values, so parameter names and order here must match
+            // those used in UpdateResults and ReadDelegateCount.
+            dbCommandUpdateVotes.Prepare();
+
+            // prepare the polls update command
+            dbCommandUpdatePolls = new MySqlCommand("UPDATE elc_contest SET pollsReported=@pollsReported, pollsTotal=@totalPolls, votesPercent=@votesPercent WHERE ID=@id", dbConn);
+            dbCommandUpdatePolls.Parameters.AddWithValue("@pollsReported", 0);
+
+            dbCommandUpdatePolls.Parameters.AddWithValue("@totalPolls", 0);
+            dbCommandUpdatePolls.Parameters.AddWithValue("@votesPercent", 0.0);
+            dbCommandUpdatePolls.Parameters.AddWithValue("@id", 0);
+
+            dbCommandUpdatePolls.Prepare();
+
+            ReadFeed();
          }
-         else
+         catch (Exception exc)
          {
-            dbCommandUpdateVotes = new MySqlCommand("UPDATE elc_choice SET elected=@elected,votes=@votes WHERE id=@id", dbConn);
+            errMsg = exc.Message;
          }
-         dbCommandUpdateVotes.Parameters.AddWithValue("@elected", false);
-         dbCommandUpdateVotes.Parameters.AddWithValue("@votes", 0);
-         dbCommandUpdateVotes.Parameters.AddWithValue("@id", 0);
+         finally
+         {
+            if (dbCommandUpdatePolls != null)
+            {
+               dbCommandUpdatePolls.Dispose();
+            }
+            dbCommandUpdateVotes.Dispose();
 
-         // The vote and polls commands are prepared once per run and reused for every row. Callers
-         // only overwrite parameter values, so parameter names and order here must match those
-         // used in UpdateResults and ReadDelegateCount.
-         dbCommandUpdateVotes.Prepare();
-
-         // prepare the polls update command
-         dbCommandUpdatePolls = new MySqlCommand("UPDATE elc_contest SET pollsReported=@pollsReported, pollsTotal=@totalPolls, votesPercent=@votesPercent WHERE ID=@id", dbConn);
-         dbCommandUpdatePolls.Parameters.AddWithValue("@pollsReported", 0);
-
-         dbCommandUpdatePolls.Parameters.AddWithValue("@totalPolls", 0);
-         dbCommandUpdatePolls.Parameters.AddWithValue("@votesPercent", 0.0);
-         dbCommandUpdatePolls.Parameters.AddWithValue("@id", 0);
-
-         dbCommandUpdatePolls.Prepare();
-
-         ReadFeed();
-
-         dbCommandUpdatePolls.Dispose();
-         dbCommandUpdateVotes.Dispose();
-
-         DBDisconnect();
+            DBDisconnect();
+         }
       }
 
 
@@ -1633,25 +1647,25 @@ namespace dummyReader
                      }
                   }
                }
+            }
 
-               dbCommand.CommandText = "SELECT id FROM elc_party WHERE name = 'Democratic'";
-               using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
+            dbCommand.CommandText = "SELECT id FROM elc_party WHERE name = 'Democratic'";
+            using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
+            {
+               if (dataReader.Read())
                {
-                  if (dataReader.Read())
-                  {
-                     int partyID = dataReader.GetInt32(0);
-                     parties.Add("Democratic", partyID);
-                  }
+                  int partyID = dataReader.GetInt32(0);
+                  parties.Add("Democratic", partyID);
                }
+            }
 
-               dbCommand.CommandText = "SELECT id FROM elc_party WHERE name = 'Republican'";
-               using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
+            dbCommand.CommandText = "SELECT id FROM elc_party WHERE name = 'Republican'";
+            using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
+            {
+               if (dataReader.Read())
                {
-                  if (dataReader.Read())
-                  {
-                     int partyID = dataReader.GetInt32(0);
-                     parties.Add("Republican", partyID);
-                  }
+                  int partyID = dataReader.GetInt32(0);
+                  parties.Add("Republican", partyID);
                }
             }
 
@@ -1761,16 +1775,15 @@ namespace dummyReader
                               }
                               catch (Exception exc)
                               {
-
+                                 errMsg = exc.Message;
                               }
                            }
                         }
 
-                        foreach (Choice choice in eventContest.choices)
+                        foreach (String choiceKey in choicesMap.Keys)
                         {
-                           Choice choice2;
-                           String choiceKey = String.Format("{0}-{1}", eventContest.id, choice.id);
-                           if (choicesMap.TryGetValue(choiceKey, out choice2) && !choice2.keep)
+                           Choice choice2 = choicesMap[choiceKey];
+                           if (choiceKey.Split('-').Length == 2 && choiceKey.StartsWith(eventContest.id + "-") && !choice2.keep)
                            {
                               //Delete
                               dbCommand.CommandText = String.Format("DELETE FROM elc_choice WHERE ID={0}", choice2.id);
@@ -1821,9 +1834,10 @@ namespace dummyReader
                                        int candidateID = 0;
 
                                        Choice choice3 = null;
-                                       // A state choice carries only a feed candidate id. Name and
-                                       // party are recovered from the national candidate list,
-                                       // first checking Democrats, then Republicans.
+                                       // A state choice carries only a feed candidate id. The name
+                                       // is recovered from the national candidate list, first
+                                       // checking Democrats, then Republicans; the party is the
+                                       // block's, as for the national choices.
                                        if (!dems.TryGetValue(choice.id, out choice3))
                                        {
                                           reps.TryGetValue(choice.id, out choice3);
@@ -1831,7 +1845,7 @@ namespace dummyReader
 
                                        if (choice3 != null)
                                        {
-                                          int partyID = parties[choice3.party];
+                                          int partyID = parties[eventContest.party];
 
                                           dbCommand.CommandText = "SELECT DISTINCT CAND.ID FROM elc_candidate CAND JOIN elc_choice CHOICE ON CHOICE.candidateID = CAND.ID JOIN elc_contest CONTEST ON CHOICE.contestID = CONTEST.ID WHERE CONTEST.eventID=@eventID AND CAND.firstname=@firstname AND CAND.lastname=@lastname AND partyID=@partyID";
                                           dbCommand.Parameters.Clear();
@@ -1871,16 +1885,16 @@ namespace dummyReader
                                     }
                                     catch (Exception excc)
                                     {
+                                       errMsg = excc.Message;
                                     }
                                  }
 
                               }
 
-                              foreach (Choice choice in contest2.choices)
+                              foreach (String choiceKey in choicesMap.Keys)
                               {
-                                 Choice choice2;
-                                 String choiceKey = String.Format("{0}-{1}-{2}", eventContest.id, contest2.areaCode, choice.id);
-                                 if (choicesMap.TryGetValue(choiceKey, out choice2) && !choice2.keep)
+                                 Choice choice2 = choicesMap[choiceKey];
+                                 if (choiceKey.StartsWith(String.Format("{0}-{1}-", eventContest.id, contest2.areaCode)) && !choice2.keep)
                                  {
                                     //Delete
                                     dbCommand.CommandText = String.Format("DELETE FROM elc_choice WHERE ID={0}", choice2.id);
@@ -1942,7 +1956,7 @@ namespace dummyReader
                               officeID = (int)dbCommand.LastInsertedId;
                            }
 
-                           if (eventContest.candidateIDs.Count == 0)
+                           if (contest2.choices.Exists(choice => !eventContest.candidateIDs.ContainsKey(choice.id)))
                            {
                               dbCommand.CommandText = String.Format("SELECT CAND.ID, CHOICE.datafeedChar FROM elc_candidate CAND JOIN elc_choice CHOICE ON CHOICE.candidateID=CAND.ID JOIN elc_contest CONTEST ON CONTEST.ID=CHOICE.contestID WHERE CONTEST.ID={0}", parentContestID);
                               using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
@@ -1955,8 +1969,9 @@ namespace dummyReader
                                        // Parent choice keys have the form "party-candidate", so
                                        // the second field is the feed candidate id. For example,
                                        // "3-1234" maps candidate 1234 to the database candidate
-                                       // id. This fills candidateIDs when the parent was created
-                                       // in an earlier run and this run has no in-memory map.
+                                       // id. This fills candidateIDs when it lacks a state
+                                       // candidate, as when the parent was created in an earlier
+                                       // run.
                                        string[] adField = dataReader.GetString(1).Split('-');
                                        int datafeedChoiceID = 0;
                                        if (Int32.TryParse(adField[1], out datafeedChoiceID))
@@ -2081,7 +2096,9 @@ namespace dummyReader
 
                         foreach (Choice choice in eventContest.choices)
                         {
-                           int partyID = parties[choice.party];
+                           // Third-party candidates are grouped with their block, so the
+                           // block's party is used, as for a choice added later.
+                           int partyID = parties[eventContest.party];
 
                            int candidateID = 0;
 
@@ -3292,10 +3309,11 @@ namespace dummyReader
                               String parentKey = String.Format("{0}-{1}", contest.id, choice.id);
                               if (choicesMap.ContainsKey(parentKey))
                               {
-                                 // The county choice copies incumbent and candidateID from the
-                                 // parent choice with the same feed candidate. This way a county
-                                 // row points at the same candidate as its statewide row.
-                                 dbCommand.CommandText = String.Format("INSERT INTO elc_choice (incumbent, datafeedChar, contestID, candidateID) VALUES ({0}, '{1}', {2}, {3})", choicesMap[parentKey].incumbent, countyKey, contestID, choicesMap[parentKey].candidateID);
+                                 // The county choice takes incumbent from the feed's statewide
+                                 // choice and candidateID from the parent choice with the same feed
+                                 // candidate. This way a county row points at the same candidate as
+                                 // its statewide row.
+                                 dbCommand.CommandText = String.Format("INSERT INTO elc_choice (incumbent, datafeedChar, contestID, candidateID) VALUES ({0}, '{1}', {2}, {3})", choice.incumbent, countyKey, contestID, choicesMap[parentKey].candidateID);
                                  dbCommand.ExecuteNonQuery();
                               }
                            }
@@ -3309,6 +3327,7 @@ namespace dummyReader
          }
          catch (Exception e)
          {
+            errMsg = e.Message;
             ErrorLog.Log(ErrorLogType.Error, instanceName + ": " + e.Message);
          }
       }
@@ -3365,6 +3384,8 @@ namespace dummyReader
          MessageBox.Show("This make take a few seconds");
 
          Cursor = Cursors.WaitCursor;
+         // Any step that sets errMsg turns the closing message into that failure.
+         errMsg = String.Empty;
 
          GetToken();
 
@@ -3559,6 +3580,7 @@ namespace dummyReader
                   }
                   catch (Exception exc)
                   {
+                     errMsg = exc.Message;
                      ErrorLog.Log(ErrorLogType.Error, instanceName + ": " + exc.Message);
                   }
                }
@@ -3566,10 +3588,21 @@ namespace dummyReader
 
             DBDisconnect();
          }
+         else
+         {
+            errMsg = "Could not connect to database.";
+         }
 
          Cursor = Cursors.Default;
-         ErrorLog.Log("Audit completed successfully");
-         MessageBox.Show("Audit completed successfully");
+         if (errMsg.Length == 0)
+         {
+            ErrorLog.Log("Audit completed successfully");
+            MessageBox.Show("Audit completed successfully");
+         }
+         else
+         {
+            MessageBox.Show(errMsg);
+         }
       }
 
 

@@ -99,6 +99,8 @@ namespace dummyReader.Tests
       [Fact]
       public void DelegateCountForItsYear()
       {
+         // The parties exist before the delegate event, as in a database that other events filled.
+         Sql("INSERT INTO elc_party (name, nameShort) VALUES ('Democratic', 'DEM'), ('Republican', 'GOP')");
          Instance instance = Settings(String.Empty);
          instance.delegateCount = true;
          FormMain form = Open(instance);
@@ -108,6 +110,23 @@ namespace dummyReader.Tests
          Assert.Equal("50 200", Sql("SELECT CONCAT_WS(' ', pollsReported, pollsTotal) FROM elc_contest WHERE datafeedChar='1'"));
          Assert.Equal("Ohio", Sql("SELECT A.name FROM elc_contest C JOIN elc_area A ON A.id=C.areaID WHERE datafeedChar='2-39'"));
          Assert.Equal(3, Sql("SELECT votes FROM elc_choice WHERE datafeedChar='2-39-2'"));
+         Assert.Equal("Ray 1 Republican", Sql("SELECT CONCAT_WS(' ', lastName, votes, P.name) FROM elc_choice C JOIN elc_candidate CAND ON CAND.ID=C.candidateID JOIN elc_party P ON P.id=CAND.partyID WHERE datafeedChar='2-3'"));
+
+         // A new candidate and a new state in one read, and Ohio gains the third-party candidate.
+         string file = Path.Combine(StandIn.Data, "delegates_2024.json");
+         JObject data = JObject.Parse(File.ReadAllText(file));
+         ((JArray)data["candidates"]).Add(JObject.Parse("{'cand_id': 4, 'party_id': 2, 'party_name': 'Republican', 'first_name': '', 'last_name': 'Cole', 'incumbent': false}"));
+         data["delegates"][1]["national"]["4"] = 2;
+         data["delegates"][1]["states"][0]["candidates"]["3"] = 1;
+         ((JArray)data["delegates"][1]["states"]).Add(JObject.Parse("{'state_name': 'Texas', 'state': 'TX', 'state_fips': '48', 'total': 5, 'candidates': {'2': 4, '4': 1}}"));
+         File.WriteAllText(file, data.ToString());
+         Assert.EndsWith("Feed read successfully.", ReadNow(form));
+         Assert.Equal(4, Sql("SELECT votes FROM elc_choice WHERE datafeedChar='2-48-2'"));
+         Assert.Equal(1, Sql("SELECT votes FROM elc_choice WHERE datafeedChar='2-39-3'"));
+
+         // A response without its candidates is a failure, not a successful read.
+         File.WriteAllText(file, "{\"delegates\": []}");
+         Assert.EndsWith("Object reference not set to an instance of an object", ReadNow(form));
 
          Get<ComboBox>(form, "comboBoxDelegateYear").Text = "2020";
          Assert.EndsWith("Delegate Count: Election data not available yet or API Token is incorrect or not set", ReadNow(form));
@@ -124,6 +143,9 @@ namespace dummyReader.Tests
          Assert.Equal(new[] { "This make take a few seconds", "Audit completed successfully" }, Dialogs(() => Click(form, "buttonAuditEvents")));
 
          Assert.Equal("Lee GRN", Sql("SELECT CONCAT_WS(' ', lastName, nameShort) FROM elc_choice C JOIN elc_candidate CAND ON CAND.ID=C.candidateID JOIN elc_party P ON P.id=CAND.partyID WHERE datafeedChar='201-15'"));
+
+         Get<NumericUpDown>(form, "numericUpDownMySQLPort").Value = 1;
+         Assert.Equal(new[] { "This make take a few seconds", "Could not connect to database." }, Dialogs(() => Click(form, "buttonAuditEvents")));
       }
 
       [Fact]
