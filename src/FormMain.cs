@@ -1366,15 +1366,15 @@ namespace dummyReader
 
          foreach (JToken candidate in (JArray)json["candidates"])
          {
-            JObject jsonContest = (JObject)candidate;
+            JObject jsonCandidate = (JObject)candidate;
 
             Choice choice = new Choice();
-            choice.id = (int)jsonContest["cand_id"];
-            choice.partyID = (int)jsonContest["party_id"];
-            choice.party = (string)jsonContest["party_name"];
-            choice.firstname = (string)jsonContest["first_name"];
-            choice.lastname = (string)jsonContest["last_name"];
-            choice.incumbent = (bool)jsonContest["incumbent"];
+            choice.id = (int)jsonCandidate["cand_id"];
+            choice.partyID = (int)jsonCandidate["party_id"];
+            choice.party = (string)jsonCandidate["party_name"];
+            choice.firstname = (string)jsonCandidate["first_name"];
+            choice.lastname = (string)jsonCandidate["last_name"];
+            choice.incumbent = (bool)jsonCandidate["incumbent"];
 
             // Every candidate whose party is not exactly "Democratic" goes into the Republican
             // map, so any third party name is grouped there.
@@ -1405,22 +1405,22 @@ namespace dummyReader
 
                contest.pollsTotal = (int)jsonContest["total"];
 
-               foreach (JToken result2 in ((JObject)jsonContest["national"]).Descendants())
+               foreach (JToken node in ((JObject)jsonContest["national"]).Descendants())
                {
                   // Each descendant of "national" is either a property or its value. A property
                   // prints as "\"1234\": 56", which splits on ':' into exactly two parts, with the
                   // candidate id in quotes and the count after it. A bare value such as "56" has
                   // no colon and is skipped here. So each candidate is counted once: "\"1234\":
                   // 56" gives candID 1234 and 56 delegates.
-                  var ss = result2.ToString().Split(':');
-                  if (ss.Length == 2)
+                  var fields = node.ToString().Split(':');
+                  if (fields.Length == 2)
                   {
                      int candID = 0;
 
-                     if (Int32.TryParse(ss[0].Replace("\"", String.Empty), out candID))
+                     if (Int32.TryParse(fields[0].Replace("\"", String.Empty), out candID))
                      {
                         int votes = 0;
-                        Int32.TryParse(ss[1], out votes);
+                        Int32.TryParse(fields[1], out votes);
 
                         if (contest.party == "Democratic")
                         {
@@ -1457,30 +1457,30 @@ namespace dummyReader
 
                foreach (JToken state in (JArray)jsonContest["states"])
                {
-                  JObject jsonContest2 = (JObject)state;
+                  JObject jsonState = (JObject)state;
 
                   Contest contest2 = new Contest();
 
-                  contest2.area = (string)jsonContest2["state_name"];
-                  contest2.areaShort = (string)jsonContest2["state"];
-                  contest2.areaCode = (string)jsonContest2["state_fips"];
+                  contest2.area = (string)jsonState["state_name"];
+                  contest2.areaShort = (string)jsonState["state"];
+                  contest2.areaCode = (string)jsonState["state_fips"];
 
-                  contest2.pollsTotal = (int)jsonContest2["total"];
+                  contest2.pollsTotal = (int)jsonState["total"];
 
                   // The state "candidates" object is parsed the same way as "national". Only
                   // property tokens of the form "\"id\": count" split into two parts, so a state
                   // with {"1234": 3, "5678": 1} yields two choices and pollsReported 4.
-                  foreach (JToken result2 in ((JObject)jsonContest2["candidates"]).Descendants())
+                  foreach (JToken node in ((JObject)jsonState["candidates"]).Descendants())
                   {
-                     var ss = result2.ToString().Split(':');
-                     if (ss.Length == 2)
+                     var fields = node.ToString().Split(':');
+                     if (fields.Length == 2)
                      {
                         int candID = 0;
 
-                        if (Int32.TryParse(ss[0].Replace("\"", String.Empty), out candID))
+                        if (Int32.TryParse(fields[0].Replace("\"", String.Empty), out candID))
                         {
                            int votes = 0;
-                           Int32.TryParse(ss[1], out votes);
+                           Int32.TryParse(fields[1], out votes);
 
                            Choice choice = new Choice();
                            choice.id = candID;
@@ -1524,9 +1524,9 @@ namespace dummyReader
                eventContests.Add(contest);
             }
          }
-         catch (Exception eee)
+         catch (Exception exc)
          {
-            errMsg = eee.Message;
+            errMsg = exc.Message;
             ErrorLog.Log(ErrorLogType.Error, instanceName + ": ReadDelegateCount(): " + errMsg);
             return;
          }
@@ -1833,17 +1833,17 @@ namespace dummyReader
                                     {
                                        int candidateID = 0;
 
-                                       Choice choice3 = null;
+                                       Choice candidate = null;
                                        // A state choice carries only a feed candidate id. The name
                                        // is recovered from the national candidate list, first
                                        // checking Democrats, then Republicans; the party is the
                                        // block's, as for the national choices.
-                                       if (!dems.TryGetValue(choice.id, out choice3))
+                                       if (!dems.TryGetValue(choice.id, out candidate))
                                        {
-                                          reps.TryGetValue(choice.id, out choice3);
+                                          reps.TryGetValue(choice.id, out candidate);
                                        }
 
-                                       if (choice3 != null)
+                                       if (candidate != null)
                                        {
                                           int partyID = parties[eventContest.party];
 
@@ -1851,8 +1851,8 @@ namespace dummyReader
                                           dbCommand.Parameters.Clear();
 
                                           dbCommand.Parameters.AddWithValue("@eventID", ecEventID);
-                                          dbCommand.Parameters.AddWithValue("@firstname", choice3.firstname);
-                                          dbCommand.Parameters.AddWithValue("@lastname", choice3.lastname);
+                                          dbCommand.Parameters.AddWithValue("@firstname", candidate.firstname);
+                                          dbCommand.Parameters.AddWithValue("@lastname", candidate.lastname);
                                           dbCommand.Parameters.AddWithValue("@partyID", partyID);
 
                                           using (MySqlDataReader dataReader = dbCommand.ExecuteReader())
@@ -1883,9 +1883,9 @@ namespace dummyReader
                                           }
                                        }
                                     }
-                                    catch (Exception excc)
+                                    catch (Exception exc)
                                     {
-                                       errMsg = excc.Message;
+                                       errMsg = exc.Message;
                                     }
                                  }
 
@@ -1972,9 +1972,9 @@ namespace dummyReader
                                        // id. This fills candidateIDs when it lacks a state
                                        // candidate, as when the parent was created in an earlier
                                        // run.
-                                       string[] adField = dataReader.GetString(1).Split('-');
+                                       string[] keyFields = dataReader.GetString(1).Split('-');
                                        int datafeedChoiceID = 0;
-                                       if (Int32.TryParse(adField[1], out datafeedChoiceID))
+                                       if (Int32.TryParse(keyFields[1], out datafeedChoiceID))
                                        {
                                           if (!eventContest.candidateIDs.ContainsKey(datafeedChoiceID))
                                           {
@@ -2193,9 +2193,9 @@ namespace dummyReader
                transaction.Commit();
             }
          }
-         catch (Exception eee)
+         catch (Exception exc)
          {
-            errMsg = eee.Message;
+            errMsg = exc.Message;
             ErrorLog.Log(ErrorLogType.Error, instanceName + ": ReadDelegateCount(): " + errMsg);
             return;
          }
