@@ -529,7 +529,7 @@ namespace dummyReader
          this.textBoxClientID.Name = "textBoxClientID";
          this.textBoxClientID.Size = new System.Drawing.Size(300, 20);
          this.textBoxClientID.TabIndex = 1;
-         this.textBoxClientID.TextChanged += new System.EventHandler(this.textBoxAPIkey_TextChanged);
+         this.textBoxClientID.TextChanged += new System.EventHandler(this.textBoxClientID_TextChanged);
          // 
          // label16
          // 
@@ -547,7 +547,7 @@ namespace dummyReader
          this.textBoxClientSecret.PasswordChar = '*';
          this.textBoxClientSecret.Size = new System.Drawing.Size(300, 20);
          this.textBoxClientSecret.TabIndex = 3;
-         this.textBoxClientSecret.TextChanged += new System.EventHandler(this.textBoxAPIkeyTest_TextChanged);
+         this.textBoxClientSecret.TextChanged += new System.EventHandler(this.textBoxClientSecret_TextChanged);
          // 
          // label14
          // 

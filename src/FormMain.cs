@@ -2879,7 +2879,7 @@ namespace dummyReader
          Text = instanceName = textBoxInstance.Text;
       }
 
-      private void textBoxAPIkey_TextChanged(object sender, EventArgs e)
+      private void textBoxClientID_TextChanged(object sender, EventArgs e)
       {
          if (!ignoreEvents)
          {
@@ -3646,7 +3646,7 @@ namespace dummyReader
          }
       }
 
-      private void textBoxAPIkeyTest_TextChanged(object sender, EventArgs e)
+      private void textBoxClientSecret_TextChanged(object sender, EventArgs e)
       {
          if (!ignoreEvents)
          {
