@@ -2958,13 +2958,12 @@ namespace dummyReader
       private void buttonTestEvent_Click(object sender, EventArgs e)
       {
          string date = String.Format("{0}-{1:00}-{2:00}", dateTimePickerEvent.Value.Year, dateTimePickerEvent.Value.Month, dateTimePickerEvent.Value.Day);
-         string one = textBoxEventParams.Text.Trim();
+         string param = textBoxEventParams.Text.Trim();
          Cursor = Cursors.WaitCursor;
          try
          {
             GetToken();
-            // The URL format has only one placeholder. The extra argument 1 is ignored.
-            string url = String.Format(URL, "race_date=" + date + "&" + one, 1);
+            string url = String.Format(URL, "race_date=" + date + "&" + param);
             string result = GetJSON(url);
             JObject json = JObject.Parse(result);
             // An event is considered valid when the service reports at least one race for its date
@@ -3699,7 +3698,7 @@ namespace dummyReader
          {
             // The county flag is written as a fourth field "1" only when set, so that
             // ReadElections reads it back.
-            if ((bool)gridDatafeed[3, i].Value == true)
+            if ((bool)gridDatafeed[3, i].Value)
             {
                result += String.Format("{0}|{1}|{2}|{3}\n", gridDatafeed[0, i].Value, gridDatafeed[1, i].Value, gridDatafeed[2, i].Value, "1");
             }
@@ -3750,7 +3749,7 @@ namespace dummyReader
             try
             {
                GetToken();
-               string url = String.Format(URL, "race_date=" + existing.date + "&" + existing.param, 1);
+               string url = String.Format(URL, "race_date=" + existing.date + "&" + existing.param);
                string result = GetJSON(url);
                JObject json = JObject.Parse(result);
                int total = (int)json["total"];
@@ -3931,9 +3930,8 @@ namespace dummyReader
 
             result = response.Content;
          }
-         catch (Exception e)
+         catch
          {
-            string errMsg = e.Message;
          }
 
          return result;
